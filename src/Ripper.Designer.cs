@@ -34,10 +34,12 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			this.m_parseCheckBox = new System.Windows.Forms.CheckBox();
 			this.m_downloadCheckBox = new System.Windows.Forms.CheckBox();
 			this.m_addButton = new System.Windows.Forms.Button();
+			this.m_suggestButton = new System.Windows.Forms.Button();
 			this.m_toolStrip = new System.Windows.Forms.ToolStrip();
 			this.m_parseToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.m_downloadToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.m_stopToolStripButton = new System.Windows.Forms.ToolStripButton();
+			this.m_reportErrorToolStripButton = new System.Windows.Forms.ToolStripButton();
 			this.m_jobListView = new System.Windows.Forms.ListView();
 			this.m_contentUrlColumnHeader = new System.Windows.Forms.ColumnHeader();
 			this.m_parseNeededColumnHeader = new System.Windows.Forms.ColumnHeader();
@@ -83,6 +85,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			this.m_topPanel.Controls.Add(this.m_parseCheckBox);
 			this.m_topPanel.Controls.Add(this.m_downloadCheckBox);
 			this.m_topPanel.Controls.Add(this.m_addButton);
+			this.m_topPanel.Controls.Add(this.m_suggestButton);
 			this.m_topPanel.Dock = System.Windows.Forms.DockStyle.Top;
 			this.m_topPanel.Name = "m_topPanel";
 			//
@@ -121,12 +124,19 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			this.m_addButton.Text = "Add";
 			this.m_addButton.Click += new System.EventHandler(this.m_addButton_Click);
 			//
+			// m_suggestButton
+			//
+			this.m_suggestButton.Name = "m_suggestButton";
+			this.m_suggestButton.Text = "Suggest";
+			this.m_suggestButton.Click += new System.EventHandler(this.m_suggestButton_Click);
+			//
 			// m_toolStrip
 			//
 			this.m_toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this.m_parseToolStripButton,
 			this.m_downloadToolStripButton,
-			this.m_stopToolStripButton});
+			this.m_stopToolStripButton,
+			this.m_reportErrorToolStripButton});
 			this.m_toolStrip.Name = "m_toolStrip";
 			//
 			// m_parseToolStripButton
@@ -149,6 +159,13 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			this.m_stopToolStripButton.Name = "m_stopToolStripButton";
 			this.m_stopToolStripButton.Text = "Stop";
 			this.m_stopToolStripButton.Click += new System.EventHandler(this.m_stopToolStripButton_Click);
+			//
+			// m_reportErrorToolStripButton
+			//
+			this.m_reportErrorToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+			this.m_reportErrorToolStripButton.Name = "m_reportErrorToolStripButton";
+			this.m_reportErrorToolStripButton.Text = "Report Error";
+			this.m_reportErrorToolStripButton.Click += new System.EventHandler(this.m_reportErrorToolStripButton_Click);
 			//
 			// m_jobListView
 			//
@@ -331,10 +348,12 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 		private System.Windows.Forms.CheckBox m_parseCheckBox;
 		private System.Windows.Forms.CheckBox m_downloadCheckBox;
 		private System.Windows.Forms.Button m_addButton;
+		private System.Windows.Forms.Button m_suggestButton;
 		private System.Windows.Forms.ToolStrip m_toolStrip;
 		private System.Windows.Forms.ToolStripButton m_parseToolStripButton;
 		private System.Windows.Forms.ToolStripButton m_downloadToolStripButton;
 		private System.Windows.Forms.ToolStripButton m_stopToolStripButton;
+		private System.Windows.Forms.ToolStripButton m_reportErrorToolStripButton;
 		private System.Windows.Forms.ListView m_jobListView;
 		private System.Windows.Forms.ColumnHeader m_contentUrlColumnHeader;
 		private System.Windows.Forms.ColumnHeader m_parseNeededColumnHeader;

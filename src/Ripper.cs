@@ -145,6 +145,31 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			((EventWaitHandle)SelectedTracker.DownloaderCancelEvent).Set();
 		}
 
+		private void m_suggestButton_Click(object sender, EventArgs e)
+		{
+			ShowReportForm(Constants.ReportTypes.SUGGESTSITE, m_contentUrlTextBox.Text, string.Empty);
+		}
+
+		private void m_reportErrorToolStripButton_Click(object sender, EventArgs e)
+		{
+			Tracker tracker = SelectedTracker;
+			ShowReportForm(Constants.ReportTypes.REPORTERROR, tracker.TrackedListItem.Text, tracker.ErrorHappened.Message);
+		}
+
+		/// <summary>
+		/// Opens the report dialog, and shows the service's answer once it has taken the report.
+		/// </summary>
+		private void ShowReportForm(int reportType, string contentUrl, string comment)
+		{
+			using (ReportForm reportForm = new ReportForm(m_serviceAddress, reportType, contentUrl, comment))
+			{
+				if (reportForm.ShowDialog(this) == DialogResult.OK)
+				{
+					MessageBox.Show(this, reportForm.Answer, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				}
+			}
+		}
+
 		private void m_jobListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			ListViewItem item = m_jobListView.SelectedItems.Count == 0 ? null : m_jobListView.SelectedItems[0];
@@ -169,6 +194,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			m_parseToolStripButton.Enabled = idle;
 			m_downloadToolStripButton.Enabled = idle && item.SubItems[Constants.ListColumns.DOWNLOADURL].Text != string.Empty;
 			m_stopToolStripButton.Enabled = downloading;
+			m_reportErrorToolStripButton.Enabled = status.StartsWith("[Error]");
 		}
 
 		/// <summary>

@@ -55,7 +55,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper.Tests
 						else context.Response.StatusCode = 404;
 						context.Response.Close();
 					}
-					catch (Exception) { }
+					catch (Exception) { context.Response.Abort(); }
 				});
 			}
 		}

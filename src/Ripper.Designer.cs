@@ -100,7 +100,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			//
 			this.m_contentUrlTextBox.Anchor = System.Windows.Forms.AnchorStyles.Left;
 			this.m_contentUrlTextBox.Name = "m_contentUrlTextBox";
-			this.m_contentUrlTextBox.Size = new System.Drawing.Size(400, 20);
+			this.m_contentUrlTextBox.Size = new System.Drawing.Size(340, 20);
 			//
 			// m_parseCheckBox
 			//

@@ -72,9 +72,10 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 					RaiseDownloadStopped("Stopped");
 				}
 				// indicate finished even when filesize unknown
-				if (wasCancelled == false && data.IsProgressKnown)
+				if (wasCancelled == false)
 				{
-					RaiseProgressChanged(data.FileSize, data.FileSize);
+					long fileSize = data.IsProgressKnown ? data.FileSize : currentBytes;
+					RaiseProgressChanged(fileSize, fileSize);
 				}
 			}
 			finally

@@ -62,6 +62,12 @@ namespace ZENVOFEN.Software.AudioVideoRipper.Tests
 				TestServer.Write(c, m_media.Skip(from).ToArray());
 			};
 			m_server["/plain.bin"] = c => TestServer.Write(c, m_media);
+			// Chunked, so the answer gives no length.
+			m_server["/unsized.bin"] = c =>
+			{
+				c.Response.SendChunked = true;
+				c.Response.OutputStream.Write(m_media, 0, m_media.Length);
+			};
 		}
 
 		private static XElement Parser(string name, string signature, string category, string script)
@@ -188,6 +194,23 @@ namespace ZENVOFEN.Software.AudioVideoRipper.Tests
 			}
 			Assert.Equal(state, stateArgs.DownloadState);
 			Assert.Equal(m_media.Length, stateArgs.TotalBytes);
+			Assert.Equal("Downloaded", stoppedState);
+			Assert.Equal(m_media, File.ReadAllBytes(file));
+		}
+
+		[Fact]
+		public void DownloadOfUnknownLengthEndsDownloaded()
+		{
+			string file = Path.Combine(m_folder, "unsized.bin");
+			string stoppedState = null;
+			int percent = 0;
+			using (Downloader downloader = new Downloader())
+			{
+				downloader.ProgressChanged += (sender, e) => percent = e.PercentDone;
+				downloader.DownloadStopped += (sender, e) => stoppedState = e.DownloadState;
+				downloader.Download(m_server.Address + "unsized.bin", file, new AutoResetEvent(false), null);
+			}
+			Assert.Equal(100, percent);
 			Assert.Equal("Downloaded", stoppedState);
 			Assert.Equal(m_media, File.ReadAllBytes(file));
 		}

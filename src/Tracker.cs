@@ -44,8 +44,8 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 		private Exception m_errorHappened;
 
 		/// <summary>
-		/// This stays null until DownloadLink runs, and each call to DownloadLink replaces it with
-		/// a new event. It is passed to the Downloader as its cancel signal.
+		/// This stays null until DownloadLink runs, and each call to DownloadLink closes it and
+		/// replaces it with a new event. It is passed to the Downloader as its cancel signal.
 		/// </summary>
 		private WaitHandle m_downloaderCancelEvent; // "Cancel"
 
@@ -302,6 +302,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			SetJobStatus("[Downloading] Queuing...", false);
 			// Creating the event before queuing means ExecuteDownloader always receives a non-null
 			// cancel handle.
+			if (m_downloaderCancelEvent != null) m_downloaderCancelEvent.Close();
 			m_downloaderCancelEvent = new AutoResetEvent(false);
 			ThreadPool.QueueUserWorkItem(new WaitCallback(ExecuteDownloader), this);
 		}

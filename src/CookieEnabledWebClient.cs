@@ -34,7 +34,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 				httpRequest.CookieContainer = m_cookieContainer;
 			}
 
-			return httpRequest;
+			return request;
 		}
 	}
 }

@@ -108,9 +108,9 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 		{
 			m_trackedListItem = trackedListItem;
 			m_trackedParser = trackedParser;
-			// Index 8 is the JOBID column. The item must already have nine subitems, which is what
+			// The item must already have nine subitems, so that JOBID (8) exists, which is what
 			// AddNewJob builds.
-			m_trackedListItem.SubItems[8].Text = m_trackerGuid;
+			m_trackedListItem.SubItems[Constants.ListColumns.JOBID].Text = m_trackerGuid;
 			// The parser raises these events on a thread pool thread, so every handler below
 			// marshals to the UI thread before it touches the list item.
 			m_trackedParser.StatusChanged += new EventHandler<EventArgs<string>>(m_trackedParser_StatusChanged);

@@ -110,10 +110,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			// three items, the middle one empty.
 			if (!Utilities.IsNullOrEmpty(rawCommand))
 			{
-				m_commandList.AddRange(rawCommand.Split(new char[]
-				{
-					';'
-				}));
+				m_commandList.AddRange(rawCommand.Split(Constants.ParserSplitters.COMMAND));
 			}
 		}
 		public override string ToString()

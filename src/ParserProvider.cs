@@ -37,7 +37,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 			list.Add(new ParserInfo("[By System]", "system"));
 			foreach (ParserInfo parserInfo in sortedParsers.Values)
 			{
-				if (parserInfo.Category == "system")
+				if (parserInfo.Category == Constants.ParserCategories.SYSTEM)
 				{
 					list.Add(parserInfo);
 				}
@@ -48,7 +48,7 @@ namespace ZENVOFEN.Software.AudioVideoRipper
 				list.Add(new ParserInfo("[By Users]", "user"));
 				foreach (ParserInfo parserInfo in sortedParsers.Values)
 				{
-					if (parserInfo.Category == "user")
+					if (parserInfo.Category == Constants.ParserCategories.USER)
 					{
 						list.Add(parserInfo);
 					}
